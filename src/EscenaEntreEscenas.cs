@@ -75,6 +75,7 @@ public class EscenaEntreEscenas : MonoBehaviour {
 	
 	public void JuegoTerminado(){
 		
+		Application.LoadLevel("EscenaJuegoTerminado");
 		
 	}//Fin JuegoTerminado.
 	

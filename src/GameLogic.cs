@@ -9,13 +9,17 @@ public class GameLogic : MonoBehaviour {
 	public GameObject mensaje_gameover;
 	
 	/// <summary>
-	/// These flags live on this instance, so a scene reload starts them false again.
+	/// These flags live on this instance, so Awake sets them from the score: a threshold passed
+	/// before the scene started was rewarded already.
 	/// </summary>
 	private bool vida_extra_1_conseguida=false;
 	private bool vida_extra_2_conseguida=false;
 	
 	//-Paramos musica.
 	public void Awake () {
+		
+		vida_extra_1_conseguida=VariablesGlobales.puntuacion>9999;
+		vida_extra_2_conseguida=VariablesGlobales.puntuacion>19999;
 		
 		// Gameplay mutes the persistent menu music, and the scene changes below turn it back on.
 		VariablesGlobales.reproducir_musica_menus=false;

@@ -1,0 +1,5 @@
+public enum TipoMunicion {
+	balas,
+	granadas,
+	misiles
+}//Fin enum TipoMunicion.
