@@ -17,6 +17,7 @@ public class DisparoTest : Escena {
 		Assert.True(disparo.GetDisparando() && disparo.flash.activeSelf);
 		Frames(9);
 		Assert.Equal(new float[] { 1, 2, 0, 1 }, Activos<DamageBullet>().Select(b => b.transform.position.x));
+		Assert.All(Activos<DamageBullet>(), b => Assert.Equal(30, b.rigidbody.velocity.z));
 		Assert.Equal(4, Sonidos("SonidoBullet"));
 		Soltar();
 		Frames(1);

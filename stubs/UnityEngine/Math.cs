@@ -108,6 +108,7 @@ namespace UnityEngine {
 		/// <summary>The maximum is excluded.</summary>
 		public static int Range(int min, int max) { return random.Next(min, max); }
 
-		public static float Range(float min, float max) { return min + (max - min) * (float)random.NextDouble(); }
+		/// <summary>Both ends are included.</summary>
+		public static float Range(float min, float max) { return min + (max - min) * (float)(random.Next(int.MaxValue) / (double)(int.MaxValue - 1)); }
 	}
 }

@@ -205,6 +205,7 @@ namespace UnityEngine {
 		public static void Clear() {
 			objects.Clear();
 			routines.Clear();
+			levels.Clear();
 			frame = 0;
 			Time.time = Time.deltaTime = 0;
 			Application.pending = Application.loadedLevelName = Application.openedURL = null;
