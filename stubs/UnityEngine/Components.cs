@@ -63,8 +63,7 @@ namespace UnityEngine {
 	public static class Physics {
 		/// <summary>The enabled colliders of active objects whose position lies within the radius.</summary>
 		public static Collider[] OverlapSphere(Vector3 position, float radius) {
-			return Host.objects.Where(g => g.active).SelectMany(g => g.components).OfType<Collider>()
-				.Where(c => c.enabled && Vector3.Distance(c.transform.position, position) <= radius).ToArray();
+			return Host.ActiveComponents().OfType<Collider>().Where(c => c.enabled && Vector3.Distance(c.transform.position, position) <= radius).ToArray();
 		}
 	}
 

@@ -45,7 +45,7 @@ namespace UnityEngine {
 		}
 
 		public static Object[] FindObjectsOfType(Type type) {
-			Component[] found = Host.objects.Where(g => g.active).SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+			Component[] found = Host.ActiveComponents().Where(type.IsInstanceOfType).ToArray();
 			Array result = Array.CreateInstance(type, found.Length);
 			Array.Copy(found, result, found.Length);
 			return (Object[])result;
@@ -212,9 +212,10 @@ namespace UnityEngine {
 			Input.Clear();
 		}
 
-		private static MonoBehaviour[] Running() {
-			return objects.Where(g => g.active).SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray();
-		}
+		/// <summary>The components of the active objects.</summary>
+		internal static IEnumerable<Component> ActiveComponents() { return objects.Where(g => g.active).SelectMany(g => g.components); }
+
+		private static MonoBehaviour[] Running() { return ActiveComponents().OfType<MonoBehaviour>().ToArray(); }
 
 		private static bool Runs(MonoBehaviour b) { return b.enabled && b.gameObject.active && !b.gameObject.destroyed; }
 

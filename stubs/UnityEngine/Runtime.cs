@@ -78,7 +78,8 @@ namespace UnityEngine {
 		}
 
 		internal static void Clear() {
-			EndFrame();
+			mouseButtonsPressed.Clear();
+			keysPressed.Clear();
 			touchList.Clear();
 			mouseButtonsHeld.Clear();
 			axes.Clear();
