@@ -101,7 +101,7 @@ public class IATorreta : MonoBehaviour {
 				tiempo_disparo=0;
 				// A burst ends only on a shot. With retardo_disparo 2 and duracion_rafaga 5, shots
 				// come at 2, 4 and 6 s, and the pause starts after the shot at 6 s.
-				if(tiempo_rafaga>duracion_rafaga) StartCoroutine ( EsperarRagafa() );
+				if(tiempo_rafaga>duracion_rafaga) StartCoroutine ( EsperarRafaga() );
 				
 			}//Fin if.
 		}//Fin if.
@@ -113,13 +113,13 @@ public class IATorreta : MonoBehaviour {
 	
 	
 	
-	public IEnumerator EsperarRagafa(){
+	public IEnumerator EsperarRafaga(){
 		
 		activar_rafaga=false;
 		yield return new WaitForSeconds (retardo_rafaga);
 		tiempo_rafaga=0;
 		activar_rafaga=true;
 		
-	}//Fin EsperarRagafa().
+	}//Fin EsperarRafaga().
 	
 }//Fin clase IATorreta.
