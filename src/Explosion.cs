@@ -43,45 +43,45 @@ public class Explosion : MonoBehaviour {
 		{
 			// Each listed tag must carry the matching damage component, or the cast yields null
 			// and the call throws.
-			if(collider.collider.gameObject.tag=="PlayerIA")
+			if(collider.gameObject.tag=="PlayerIA")
 			{
-				(collider.collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
+				(collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
 			}
-			else if(collider.collider.gameObject.tag=="HummerIA")	
+			else if(collider.gameObject.tag=="HummerIA")	
 			{	
-				(collider.collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
+				(collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
 			}
-			else if(collider.collider.gameObject.tag=="TanqueIA")	
+			else if(collider.gameObject.tag=="TanqueIA")	
 			{
-				(collider.collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
+				(collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
 			}
-			else if(collider.collider.gameObject.tag=="TorretaIA")
+			else if(collider.gameObject.tag=="TorretaIA")
 			{
-				(collider.collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
+				(collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
 			}			
-			else if(collider.collider.gameObject.tag=="APCIA")
+			else if(collider.gameObject.tag=="APCIA")
 			{
-				(collider.collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
+				(collider.gameObject.GetComponent(typeof(DamageManagerIA)) as DamageManagerIA).ApplyDamage(damage);
 			}
-			else if(collider.collider.gameObject.tag=="ValladoPrisioneros")
+			else if(collider.gameObject.tag=="ValladoPrisioneros")
 			{
-				(collider.collider.gameObject.GetComponent(typeof(DamageManagerObjetos)) as DamageManagerObjetos).ApplyDamage(damage);			
+				(collider.gameObject.GetComponent(typeof(DamageManagerObjetos)) as DamageManagerObjetos).ApplyDamage(damage);			
 			}
-			else if(collider.collider.gameObject.tag=="CajaMunicionGranadas")
+			else if(collider.gameObject.tag=="CajaMunicionGranadas")
 			{
-				(collider.collider.gameObject.GetComponent(typeof(DamageManagerObjetos)) as DamageManagerObjetos).ApplyDamage(damage);
+				(collider.gameObject.GetComponent(typeof(DamageManagerObjetos)) as DamageManagerObjetos).ApplyDamage(damage);
 			}
-			else if(collider.collider.gameObject.tag=="Mina")
+			else if(collider.gameObject.tag=="Mina")
 			{
-				(collider.collider.gameObject.GetComponent(typeof(Mina)) as Mina).ActivarExplosionMina();
+				(collider.gameObject.GetComponent(typeof(Mina)) as Mina).ActivarExplosionMina();
 			}
 		}
 		else if(propietario=="PlayerIA")//Si el propietario es un enemigo...
 		{
 			// Enemy-owned blasts skip other enemies, so they never hurt each other.
-			if(collider.collider.gameObject.tag=="Player")
+			if(collider.gameObject.tag=="Player")
 			{				
-				(collider.collider.gameObject.GetComponent(typeof(DamageManager)) as DamageManager).ApplyDamage(damage);
+				(collider.gameObject.GetComponent(typeof(DamageManager)) as DamageManager).ApplyDamage(damage);
 			}
 		}
 	}
