@@ -14,8 +14,7 @@ public class MusicaFondo : MonoBehaviour {
 		// The object survives scene loads. When a tagged copy already exists, the newer object
 		// destroys itself, so only the first one keeps playing.
 		DontDestroyOnLoad(gameObject);
-		GameObject[] game_objects = null ;
- 		game_objects = GameObject.FindGameObjectsWithTag("ObjetoMusicaFondo");
+		GameObject[] game_objects = GameObject.FindGameObjectsWithTag("ObjetoMusicaFondo");
  		
 		if(game_objects.Length>1)
 			Destroy(gameObject);
@@ -31,7 +30,7 @@ public class MusicaFondo : MonoBehaviour {
 	//--Bucle musica eterno	.
 	public void Start () {
 
-		sound_source.audio.volume=0.5f;
+		sound_source.volume=0.5f;
 		sound_source.clip = sound_clip;
 		sound_source.loop=true;
 		

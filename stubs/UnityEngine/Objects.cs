@@ -105,7 +105,6 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Rigidbody rigidbody { get { return (Rigidbody)GetComponent(typeof(Rigidbody)); } }
 		public Animation animation { get { return (Animation)GetComponent(typeof(Animation)); } }
-		public AudioSource audio { get { return (AudioSource)GetComponent(typeof(AudioSource)); } }
 		public Collider collider { get { return (Collider)GetComponent(typeof(Collider)); } }
 	}
 
